@@ -1,0 +1,45 @@
+#pragma warning disable 108
+
+namespace TELNETXLib
+{
+	using System;
+	using System.Runtime.InteropServices;
+	using System.Runtime.InteropServices.ComTypes;
+	using System.Collections;
+	using System.Security.Permissions;
+
+	internal sealed partial class _ITelnetCtlEvents_EventProvider :
+		_ITelnetCtlEvents_Event,
+		IDisposable
+	{
+		private IConnectionPointContainer m_ConnectionPointContainer;
+		private ArrayList m_aEventSinkHelpers;
+		private IConnectionPoint m_ConnectionPoint;
+
+		/// <summary>
+		/// Until this runs, m_ConnectionPoint and m_aEventSinkHelpers stay null; the constructor
+		/// only stores the container.
+		/// </summary>
+		private void Init()
+		{
+			IConnectionPoint tempConnectionPoint = null;
+			Guid tempConnectionPointGuid = new Guid(new byte[] { 0x7f, 0xbf, 0xf0, 0x12, 0x49, 0xe3, 0xf3, 0x49, 0xa6, 0xdc, 0xfb, 0x8b, 0x2d, 0xf4, 0xe2, 0x68 });
+			m_ConnectionPointContainer.FindConnectionPoint(ref tempConnectionPointGuid, out tempConnectionPoint);
+			m_ConnectionPoint = (IConnectionPoint) tempConnectionPoint;
+			m_aEventSinkHelpers = new ArrayList();
+		}
+
+		public _ITelnetCtlEvents_EventProvider (object container)
+		{
+			// Throws InvalidCastException when the object passed in is not a COM connection point
+			// container.
+			m_ConnectionPointContainer = (IConnectionPointContainer) container;
+		}
+
+		public void Dispose() 
+		{ 
+			this.Finalize(); 
+			System.GC.SuppressFinalize(this); 
+		}
+	}
+}
