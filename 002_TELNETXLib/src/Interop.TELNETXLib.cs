@@ -82,7 +82,7 @@ namespace TELNETXLib
     {
     }
 
-    [ComEventInterface(typeof(_ITelnetCtlEvents), typeof(_ITelnetCtlEvents_EventProvider)), ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComEventInterface(typeof(_ITelnetCtlEvents), typeof(_ITelnetCtlEvents_EventProvider)), ComVisible(false)]
     public interface _ITelnetCtlEvents_Event
     {
     }
