@@ -22,8 +22,8 @@ namespace TELNETXLib
 		/// </summary>
 		private void Init()
 		{
-			Guid tempConnectionPointGuid = new Guid(new byte[] { 0x7f, 0xbf, 0xf0, 0x12, 0x49, 0xe3, 0xf3, 0x49, 0xa6, 0xdc, 0xfb, 0x8b, 0x2d, 0xf4, 0xe2, 0x68 });
-			m_ConnectionPointContainer.FindConnectionPoint(ref tempConnectionPointGuid, out m_ConnectionPoint);
+			Guid connectionPointGuid = typeof(_ITelnetCtlEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref connectionPointGuid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
